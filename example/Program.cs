@@ -27,7 +27,9 @@ public static class Program {
 	public static void Main () {
 		loadingScreen = buildScene ();
 
-		Console.WriteLine ("== start: the scene's first frames");
+		Console.WriteLine ("== start: the scene's first frame, then one second");
+		frames (0.1f);
+		report ();
 		frames (1f);
 		report ();
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine), written from this project's callers: it is not Unity.
-// Engine does the host's part: Engine.Frame runs one frame (Start, Update, coroutines, then the ad SDKs'
-// callbacks posted with Engine.Later), Engine.SendMessage delivers a host message such as
+// Engine does the host's part: Engine.Frame runs one frame (Start, Update, coroutines, then the ad SDKs
+// callbacks posted with Engine.Later before this frame), Engine.SendMessage delivers a host message such as
 // OnApplicationFocus, Engine.Reset unloads the scene.
 using System;
 using System.Collections;
@@ -108,6 +108,8 @@ namespace UnityEngine {
 		public static event Action onReset;
 
 		public static void Frame (float deltaTime) {
+			List<Action> due = callbacks;
+			callbacks = new List<Action> ();
 			Time.time += deltaTime;
 			foreach (MonoBehaviour component in components ()) {
 				if (!component.started) {
@@ -121,14 +123,12 @@ namespace UnityEngine {
 			foreach (MonoBehaviour component in components ()) {
 				component.resumeCoroutines ();
 			}
-			List<Action> due = callbacks;
-			callbacks = new List<Action> ();
 			foreach (Action callback in due) {
 				callback ();
 			}
 		}
 
-		// an SDK's answer, delivered on the next frame
+		// an SDK's answer, delivered on the next frame after its coroutines
 		public static void Later (Action callback) {
 			callbacks.Add (callback);
 		}
