@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine), written from this project's callers: it is not Unity.
-// Engine does the host's part: Engine.Frame runs one frame (Start, Update, coroutines, then the ad SDKs
+// Engine does the host's part: Engine.Frame runs one frame (Start, Update, coroutines, then the ad SDKs'
 // callbacks posted with Engine.Later before this frame), Engine.SendMessage delivers a host message such as
 // OnApplicationFocus, Engine.Reset unloads the scene.
 using System;
