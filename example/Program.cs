@@ -63,7 +63,7 @@ public static class Program {
 	}
 
 	// runs frames of 0.1 s for the given time
-	static void frames (float seconds) {
+	public static void frames (float seconds) {
 		for (float t = 0; t < seconds; t += 0.1f) {
 			Engine.Frame (0.1f);
 		}

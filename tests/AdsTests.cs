@@ -36,13 +36,7 @@ public class AdsTests : IDisposable {
 		Ads.bFirst = true;
 		Ads.showAdsCount = 0;
 		loadingScreen = Program.buildScene ();
-		frames (1f);
-	}
-
-	void frames (float seconds) {
-		for (float t = 0; t < seconds; t += 0.1f) {
-			Engine.Frame (0.1f);
-		}
+		Program.frames (1f);
 	}
 
 	void action () {
@@ -71,7 +65,7 @@ public class AdsTests : IDisposable {
 		startGame ();
 		printed ("");
 		Ads.ads.showAllAds (action);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, printed ("interstitial shown"));
 		Assert.Equal (1, actions);
 		Assert.Equal (2, Ads.showAdsCount);
@@ -83,20 +77,20 @@ public class AdsTests : IDisposable {
 		startGame (chartboost: false, unity: false);
 		Ads.ads.showAllAds (action);
 		Assert.Equal (0, actions);
-		frames (3f);
+		Program.frames (3f);
 		Assert.Equal (1, actions);
 		// AdMob only, the ad still open after 2 s: on the time-out, and not again when it closes
 		MobileAds.hasAds = false;
 		printed ("");
 		Ads.ads.showAllAds (action);
 		Engine.Frame (2.5f);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (2, actions);
 		Assert.Equal (1, printed ("CheckTimeOut OnEventTrg"));
 		// nothing left to show: at once
 		Ads.ads.showAllAds (action);
 		Assert.Equal (3, actions);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (3, actions);
 		Assert.Equal (0, printed ("shown"));
 		// Chartboost only: at once, and not again when it closes
@@ -104,14 +98,14 @@ public class AdsTests : IDisposable {
 		startGame (admob: false, unity: false);
 		Ads.ads.showAllAds (action);
 		Assert.Equal (1, actions);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, actions);
 		Assert.Equal (1, printed ("Chartboost: interstitial shown"));
 		// Unity Ads only, at the end of the chain: at once
 		actions = 0;
 		startGame (admob: false, chartboost: false);
 		Ads.ads.showAllAds (action);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, actions);
 		Assert.Equal (1, printed ("Unity Ads: video shown"));
 	}
@@ -121,7 +115,7 @@ public class AdsTests : IDisposable {
 		startGame (chartboost: false);
 		printed ("");
 		Assert.True (Ads.ads.showChartboost2 (action));
-		frames (1f);
+		Program.frames (1f);
 		Assert.True (Ads.ads.showChartboost3 ());
 		Assert.Equal (2, printed ("Unity Ads: video shown"));
 		Assert.Equal (1, actions);
@@ -129,7 +123,7 @@ public class AdsTests : IDisposable {
 		startGame (unity: false);
 		printed ("");
 		Assert.True (Ads.ads.showUnityAds (action));
-		frames (1f);
+		Program.frames (1f);
 		Assert.True (Ads.ads.showUnityAds2 ());
 		Assert.Equal (2, printed ("Chartboost: interstitial shown"));
 
@@ -138,16 +132,16 @@ public class AdsTests : IDisposable {
 		printed ("");
 		Assert.False (Ads.ads.showChartboost2 (action));
 		Assert.Equal (0, actions);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, actions);
 		Assert.False (Ads.ads.showUnityAds (action));
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (2, actions);
 		Assert.Equal (2, printed ("AdMob: interstitial shown"));
 		Assert.False (Ads.ads.showChartboost3 ());
 		Assert.False (Ads.ads.showUnityAds2 ());
 		Assert.True (Ads.ads.showAdMobInterstitialOnly (action));
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (3, actions);
 	}
 
@@ -157,16 +151,16 @@ public class AdsTests : IDisposable {
 		printed ("");
 		Engine.SendMessage ("OnApplicationFocus", true);
 		Assert.Equal (0, printed (" shown"));
-		frames (1.5f);
+		Program.frames (1.5f);
 		Engine.SendMessage ("OnApplicationFocus", true);
 		Engine.SendMessage ("OnApplicationPause", false);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, printed (" shown"));
-		frames (1.5f);
+		Program.frames (1.5f);
 		Engine.SendMessage ("OnApplicationPause", false);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, printed (" shown"));
-		frames (3f);
+		Program.frames (3f);
 		Engine.SendMessage ("OnApplicationFocus", false);
 		Engine.SendMessage ("OnApplicationPause", true);
 		Assert.Equal (0, printed (" shown"));
@@ -176,19 +170,19 @@ public class AdsTests : IDisposable {
 	public void aWatchedVideoPays5000CoinsAndTheNextOneLoads () {
 		startGame (unity: false);
 		Ads.ads.ShowRewordAds ();
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (5000, PlayerRManager.player.coins);
 		Assert.Equal ("Get 5000 Coins!", ShowMessage.msg.message);
 		Assert.Equal (5000, StoreFps1.storeScript.coins);
 		Assert.Equal (0, PlayUI.playUIScript.coins);
 		Ads.ads.ShowRewordAds ();
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (10000, PlayerRManager.player.coins);
 		Assert.Equal (2, printed ("AdMob: rewarded video shown"));
 
 		startGame (admob: false);
 		Ads.ads.ShowRewordAds ();
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (5000, PlayerRManager.player.coins);
 		Assert.Equal (1, printed ("Unity Ads: rewardedVideo shown"));
 	}
@@ -200,9 +194,9 @@ public class AdsTests : IDisposable {
 		printed ("");
 		// no Chartboost video yet: Unity Ads shows one, and Chartboost caches one
 		Ads.ads.ShowRewordAdsChartboost ();
-		frames (1f);
+		Program.frames (1f);
 		Ads.ads.ShowRewordAdsChartboost ();
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, printed ("Unity Ads: rewardedVideo shown"));
 		Assert.Equal (10000, PlayerRManager.player.coins);
 		Assert.Equal (10000, PlayUI.playUIScript.coins);
@@ -211,7 +205,7 @@ public class AdsTests : IDisposable {
 
 		startGame (chartboost: false, unity: false);
 		Ads.ads.ShowRewordAdsChartboost ();
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, printed ("AdMob: rewarded video shown"));
 		Assert.Equal (5000, PlayerRManager.player.coins);
 	}
@@ -222,7 +216,7 @@ public class AdsTests : IDisposable {
 		Assert.Equal (1, Ads.showAdsCount);
 		Assert.False (loadingScreen.activeSelf);
 		Ads.ads.showAdMobInterstitialOnly (null);
-		frames (1f);
+		Program.frames (1f);
 		Assert.Equal (1, Ads.showAdsCount);
 	}
 
@@ -239,14 +233,14 @@ public class AdsTests : IDisposable {
 		Assert.Equal (1, printed ("didCloseInterstitial: Default"));
 		for (int i = 0; i < 3; i++) {
 			Ads.ads.showChartboost3 ();
-			frames (0.5f);
+			Program.frames (0.5f);
 		}
 		FieldInfo history = typeof (ChartboostAds).GetField ("delegateHistory", BindingFlags.Instance | BindingFlags.NonPublic);
 		Assert.Equal (20, ((List<string>)history.GetValue (ChartboostAds.chartboostAds)).Count);
 		ChartboostAds.chartboostAds.gameObject.SetActive (false);
 		printed ("");
 		Ads.ads.showChartboost3 ();
-		frames (0.5f);
+		Program.frames (0.5f);
 		Assert.Equal (0, printed ("Interstitial"));
 	}
 }
