@@ -1,5 +1,5 @@
 // Does Unity's part for the ad layer: builds the scene the game would have, runs its frames through the
-// engine stand-in (stubs/), and calls each job once as the game's screens would.
+// engine stand-in (stubs/), and calls each ad feature once as the game's screens would.
 using System;
 using UnityEngine;
 
